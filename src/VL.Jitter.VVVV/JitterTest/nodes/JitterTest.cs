@@ -58,6 +58,7 @@ namespace _JitterTest_.VVVV.Value
     partial class __JitterMatrixEncoderVL_P_EVALUATOR__ : global::VVVV.VLIntegration.INodeEvaluator
     {
         public System.Type GetWitness() { return typeof(__WITNESS__); }
+        class __WITNESS__ { }
         
         public object CreateNode(VL.Core.NodeContext nodeContext)
         {
@@ -217,6 +218,7 @@ namespace _JitterTest_.VVVV.Value
     partial class __Application_P_EVALUATOR__ : global::VVVV.VLIntegration.INodeEvaluator
     {
         public System.Type GetWitness() { return typeof(__WITNESS__); }
+        class __WITNESS__ { }
         
         public object CreateNode(VL.Core.NodeContext nodeContext)
         {
