@@ -119,7 +119,8 @@ namespace VL.Lib.Primitive
     {
         public static byte ToByte(int input) => unchecked((byte)input);
 
-        public static byte ToByte(float input) => ToByte((int)input);
+        // Rounds to the nearest whole number, as the patch's own C# (Math.Round) does, then wraps as above.
+        public static byte ToByte(float input) => ToByte((int)MathF.Round(input));
     }
 
     public static class StringExtensions

@@ -52,7 +52,8 @@ public class EncoderTests
 
         var point = SpreadOf(new Vector3(0.5f, 0.25f, 0.75f));
         node.Update(point, 3, 1, 4, out _, out var data, out _, out var colors);
-        Assert.Equal(Jmtx(3, 1, 4, 255, 127, 63, 191), Assert.Single(data));
+        // 127.5, 63.75 and 191.25 round to the nearest byte.
+        Assert.Equal(Jmtx(3, 1, 4, 255, 128, 64, 191), Assert.Single(data));
         Assert.Equal(Enumerable.Repeat(new Color4(0.5f, 0.25f, 0.75f, 1), 3), colors);
 
         // The next frame runs on the loop states the first one kept.

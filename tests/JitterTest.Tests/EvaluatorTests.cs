@@ -57,7 +57,7 @@ public class EvaluatorTests
 
         Assert.Equal(2, data.Length);
         Assert.Equal(Jmtx(2, 1, 4, 255, 0, 0, 255), data[0][0]);
-        var expected = Jmtx(1, 1, 4, 255, 127, 255, 63);
+        var expected = Jmtx(1, 1, 4, 255, 128, 255, 64);
         Assert.Equal(new[] { expected, expected }, data[1].Select(d => d.ToArray()));
         Assert.Equal(new Color4(0.5f, 1, 0.25f, 1), Assert.Single(colors[1]));
     }
