@@ -70,10 +70,10 @@ namespace _JitterTest_.VVVV.Value
 
 
             var t__In_Initialization__ = (global::VVVV.Utils.Streams.IInStream<object>)inputStreams[0];
-            var t__In_Recorder__ = (global::VVVV.Utils.Streams.IInStream<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>)inputStreams[1];
-            var t_In_Flip__ = (global::VVVV.Utils.Streams.IInStream<int>)inputStreams[2];
-            var t_In_3D_Space__ = (global::VVVV.Utils.Streams.IInStream<int>)inputStreams[3];
-            var t_In_4D_Space__ = (global::VVVV.Utils.Streams.IInStream<int>)inputStreams[4];
+            var t__In_Input__ = (global::VVVV.Utils.Streams.IInStream<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>)inputStreams[1];
+            var t__In_Dimension_X__ = (global::VVVV.Utils.Streams.IInStream<int>)inputStreams[2];
+            var t__In_Dimension_Y__ = (global::VVVV.Utils.Streams.IInStream<int>)inputStreams[3];
+            var t__In_Plane_Count__ = (global::VVVV.Utils.Streams.IInStream<int>)inputStreams[4];
 
             var r__Out_Result__ = (global::VVVV.Utils.Streams.IOutStream<object>)outputStreams[0];
             var r__Out_Vectors__ = (global::VVVV.Utils.Streams.IOutStream<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>)outputStreams[1];
@@ -87,10 +87,10 @@ namespace _JitterTest_.VVVV.Value
             r__colors__.Length = maxLength;
 
             var n__In_Initialization__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<object>(t__In_Initialization__);
-            var n__In_Recorder__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>(t__In_Recorder__);
-            var n_In_Flip__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<int>(t_In_Flip__);
-            var n_In_3D_Space__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<int>(t_In_3D_Space__);
-            var n_In_4D_Space__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<int>(t_In_4D_Space__);
+            var n__In_Input__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>(t__In_Input__);
+            var n__In_Dimension_X__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<int>(t__In_Dimension_X__);
+            var n__In_Dimension_Y__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<int>(t__In_Dimension_Y__);
+            var n__In_Plane_Count__ = global::VVVV.Utils.Streams.StreamUtils.GetCyclicReader<int>(t__In_Plane_Count__);
 
             var n__Out_Result__ = r__Out_Result__.GetWriter();
             var n__Out_Vectors__ = r__Out_Vectors__.GetWriter();
@@ -107,15 +107,15 @@ namespace _JitterTest_.VVVV.Value
                     
                     
                     var _Initialization = (JitterMatrixEncoderVL_TSttkfeJHQSN5gkEF54G9o)(n__In_Initialization__.Read());
-                    var _Recorder = (n__In_Recorder__.Read());
-                    var __In_Flip = n_In_Flip__.Read();
-                    var __In_3D_Space_ = n_In_3D_Space__.Read();
-                    var __In_4D_Space_ = n_In_4D_Space__.Read();
+                    var _Input = n__In_Input__.Read();
+                    var _Dimension_X = n__In_Dimension_X__.Read();
+                    var _Dimension_Y = n__In_Dimension_Y__.Read();
+                    var _Plane_Count = n__In_Plane_Count__.Read();
                     global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3> _Out_Vectors;
                     global::VL.Lib.Collections.Spread<global::VL.Lib.Collections.Spread<byte>> _Data;
                     global::VL.Lib.Collections.Spread<string> _dataDecoded;
                     global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Color4> _colors;
-                    var _Out_Result__ = _Initialization.Update(_Recorder, __In_Flip, __In_3D_Space_, __In_4D_Space_, out _Out_Vectors, out _Data, out _dataDecoded, out _colors);
+                    var _Out_Result__ = _Initialization.Update(_Input, _Dimension_X, _Dimension_Y, _Plane_Count, out _Out_Vectors, out _Data, out _dataDecoded, out _colors);
 
                     n__Out_Result__.Write(_Out_Result__);
                     n__Out_Vectors__.Write(_Out_Vectors);
@@ -128,8 +128,8 @@ namespace _JitterTest_.VVVV.Value
                 {
                     
                     var buf___In_Initialization__ = global::VVVV.Utils.Streams.MemoryPool<object>.GetArray(2048);
-                    var buf___In_Recorder__ = global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>.GetArray(2048);
-                    var buf___In_Flip__ = global::VVVV.Utils.Streams.MemoryPool<int>.GetArray(3072);
+                    var buf___In_Input__ = global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>.GetArray(2048);
+                    var buf___In_Dimension_X__ = global::VVVV.Utils.Streams.MemoryPool<int>.GetArray(3072);
                     var _buf__Data__ = global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::VL.Lib.Collections.Spread<byte>>>.GetArray(1024);
                     var _buf__dataDecoded__ = global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<string>>.GetArray(1024);
                     var _buf__colors__ = global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Color4>>.GetArray(1024);
@@ -140,10 +140,10 @@ namespace _JitterTest_.VVVV.Value
                         {
                             var n = Math.Min(1024, count);
                             n__In_Initialization__.Read(buf___In_Initialization__, 0, n);
-                            n__In_Recorder__.Read(buf___In_Recorder__, 0, n);
-                            n_In_Flip__.Read(buf___In_Flip__, 0, n);
-                            n_In_3D_Space__.Read(buf___In_Flip__, 1024, n);
-                            n_In_4D_Space__.Read(buf___In_Flip__, 2048, n);
+                            n__In_Input__.Read(buf___In_Input__, 0, n);
+                            n__In_Dimension_X__.Read(buf___In_Dimension_X__, 0, n);
+                            n__In_Dimension_Y__.Read(buf___In_Dimension_X__, 1024, n);
+                            n__In_Plane_Count__.Read(buf___In_Dimension_X__, 2048, n);
                             for (int i = 0; i < n; i++)
                             {
 
@@ -155,25 +155,25 @@ namespace _JitterTest_.VVVV.Value
                                 
                                 
                                 var _Initialization = (JitterMatrixEncoderVL_TSttkfeJHQSN5gkEF54G9o)(buf___In_Initialization__[i]);
-                                var _Recorder = buf___In_Recorder__[i];
-                                var __In_Flip = buf___In_Flip__[i];
-                                var __In_3D_Space_ = buf___In_Flip__[i + 1024];
-                                var __In_4D_Space_ = buf___In_Flip__[i + 2048];
+                                var _Input = buf___In_Input__[i];
+                                var _Dimension_X = buf___In_Dimension_X__[i];
+                                var _Dimension_Y = buf___In_Dimension_X__[i + 1024];
+                                var _Plane_Count = buf___In_Dimension_X__[i + 2048];
                                 global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3> _Out_Vectors;
                                 global::VL.Lib.Collections.Spread<global::VL.Lib.Collections.Spread<byte>> _Data;
                                 global::VL.Lib.Collections.Spread<string> _dataDecoded;
                                 global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Color4> _colors;
-                                var _Out_Result__ = _Initialization.Update(_Recorder, __In_Flip, __In_3D_Space_, __In_4D_Space_, out _Out_Vectors, out _Data, out _dataDecoded, out _colors);
+                                var _Out_Result__ = _Initialization.Update(_Input, _Dimension_X, _Dimension_Y, _Plane_Count, out _Out_Vectors, out _Data, out _dataDecoded, out _colors);
 
                                 buf___In_Initialization__[i + 1024] = _Out_Result__;
-                                buf___In_Recorder__[i + 1024] = _Out_Vectors;
+                                buf___In_Input__[i + 1024] = _Out_Vectors;
                                 _buf__Data__[i] = _Data;
                                 _buf__dataDecoded__[i] = _dataDecoded;
                                 _buf__colors__[i] = _colors;
 
                             }
                             n__Out_Result__.Write(buf___In_Initialization__, 1024, n);
-                            n__Out_Vectors__.Write(buf___In_Recorder__, 1024, n);
+                            n__Out_Vectors__.Write(buf___In_Input__, 1024, n);
                             n__Data__.Write(_buf__Data__, 0, n);
                             n__dataDecoded__.Write(_buf__dataDecoded__, 0, n);
                             n__colors__.Write(_buf__colors__, 0, n);
@@ -184,8 +184,8 @@ namespace _JitterTest_.VVVV.Value
                     finally
                     {
                         global::VVVV.Utils.Streams.MemoryPool<object>.PutArray(buf___In_Initialization__);
-                        global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>.PutArray(buf___In_Recorder__);
-                        global::VVVV.Utils.Streams.MemoryPool<int>.PutArray(buf___In_Flip__);
+                        global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Vector3>>.PutArray(buf___In_Input__);
+                        global::VVVV.Utils.Streams.MemoryPool<int>.PutArray(buf___In_Dimension_X__);
                         global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::VL.Lib.Collections.Spread<byte>>>.PutArray(_buf__Data__);
                         global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<string>>.PutArray(_buf__dataDecoded__);
                         global::VVVV.Utils.Streams.MemoryPool<global::VL.Lib.Collections.Spread<global::Stride.Core.Mathematics.Color4>>.PutArray(_buf__colors__);
@@ -198,10 +198,10 @@ namespace _JitterTest_.VVVV.Value
             finally
             {
                 n__In_Initialization__.Dispose();
-                n__In_Recorder__.Dispose();
-                n_In_Flip__.Dispose();
-                n_In_3D_Space__.Dispose();
-                n_In_4D_Space__.Dispose();
+                n__In_Input__.Dispose();
+                n__In_Dimension_X__.Dispose();
+                n__In_Dimension_Y__.Dispose();
+                n__In_Plane_Count__.Dispose();
 
                 n__Out_Result__.Dispose();
                 n__Out_Vectors__.Dispose();
@@ -234,9 +234,9 @@ namespace _JitterTest_.VVVV.Value
             var r__Out_Result__ = (global::VVVV.Utils.Streams.IOutStream<object>)outputStreams[0];
             r__Out_Result__.Length = maxLength;
 
-            var n__In_Initialization__ = (t__In_Initialization__).GetReader();
+            var n__In_Initialization__ = t__In_Initialization__.GetReader();
 
-            var n__Out_Result__ = (r__Out_Result__).GetWriter();
+            var n__Out_Result__ = r__Out_Result__.GetWriter();
             try
             {
                 if (maxLength == 1)
