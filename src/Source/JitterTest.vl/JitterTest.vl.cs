@@ -132,11 +132,11 @@ namespace _JitterTest_.VVVV.Value
                      
                      
                      global::VL.Lib.Collections.Spread<byte> __8bc0402bfb1847028c0e5c2f11ca5e13 = ____slot_Mw8Yeq7O2o4PoLy0EDb0eM20;
-                     int __2ecf0e8e2c4149c8a31158ff51c1bc77 = 288;
+                     int __2ecf0e8e2c4149c8a31158ff51c1bc77 = Repeat_1.__slot_TiJGygsbyM1K9lXVyVHDmc;
                      global::VL.Lib.Collections.Spread<byte> __6093d5bf49cb480c94cb8e642693eac3 = global::VL.Lib.Collections.SpreadNodes.Add<byte>(__8bc0402bfb1847028c0e5c2f11ca5e13, global::VL.Lib.Primitive.IntegerConversions.ToByte(__2ecf0e8e2c4149c8a31158ff51c1bc77));
                      global::System.Collections.Generic.IEnumerable<byte> __416c28bae364425b8fb0ed8a75eb00c7 = __6093d5bf49cb480c94cb8e642693eac3;
                      global::VL.Lib.Collections.Spread<byte> __14070f90070046e6bb965e91c8e90b73 = ____slot_UjcDJSUummrOFzJHd95nuX21;
-                     int __bc8222fafae34709954cbe67e8423b2d = 288;
+                     int __bc8222fafae34709954cbe67e8423b2d = Repeat_1.__slot_CVnIjiBBIKsNyrf3z9Yssn;
                      global::VL.Lib.Collections.Spread<byte> __3b4d278600e64165a7a0da43668d509f = global::VL.Lib.Collections.SpreadNodes.Add<byte>(__14070f90070046e6bb965e91c8e90b73, global::VL.Lib.Primitive.IntegerConversions.ToByte(__bc8222fafae34709954cbe67e8423b2d));
                      global::System.Collections.Generic.IEnumerable<byte> __62ded38681c041709743e50cdaf08ce3 = __3b4d278600e64165a7a0da43668d509f;
                      var __bacf9d42be3b49499555113136be9115 = global::VL.Core.CompilerServices.CollectionBuilders.GetBuilder<global::System.Collections.Generic.IEnumerable<byte>>(__75418f30b9724b19a135916cb4cdfe4c.__pin_group_Input_20987, 2);
@@ -144,9 +144,9 @@ namespace _JitterTest_.VVVV.Value
                      __bacf9d42be3b49499555113136be9115.Add( __62ded38681c041709743e50cdaf08ce3);
                      global::VL.Lib.Collections.Spread<global::System.Collections.Generic.IEnumerable<byte>> __ed71cd0d07bf44a1916ff1725cc7a2ad = __bacf9d42be3b49499555113136be9115.Commit();
                      global::VL.Lib.Collections.Spread<byte> __cf910019b31a4d9f8663506cdecb2806 = global::_VL_Collections_.Collections.Spread._Operations_.Concat<byte>(__ed71cd0d07bf44a1916ff1725cc7a2ad);
-                     int __7d00d0c1f6584bdaa8075b50d89d26bd = 0;
+                     int __7d00d0c1f6584bdaa8075b50d89d26bd = Repeat_1.__slot_G6vSf5kZziuNochKBmF144;
                      byte __d020be3e53ae4f459666b992a987fda6 = global::VL.Lib.Primitive.IntegerConversions.ToByte(__7d00d0c1f6584bdaa8075b50d89d26bd);
-                     int __0ec7d3be190947b49c281af64dec7307 = 288;
+                     int __0ec7d3be190947b49c281af64dec7307 = Repeat_1.__slot_KH1ee0cijx0PP61uCx3BIk;
                      byte __486f2a0b516147fc8b182c2ddaee6adc = global::VL.Lib.Primitive.IntegerConversions.ToByte(__0ec7d3be190947b49c281af64dec7307);
                      
                      global::VL.Lib.Collections.Spread<byte> __c2d87391cf8845f8bbfb923d03934f73 = global::VL.Lib.Collections.SpreadNodes.Add<byte>(__cf910019b31a4d9f8663506cdecb2806, __99786fd2a4164b049fe90096e165d030);
@@ -204,8 +204,8 @@ namespace _JitterTest_.VVVV.Value
                      __4c4a0161f63e464a9c44dbb878c07555 = global::VL.Lib.Collections.SpreadNodes.Add<byte>(__c7e1346df55c4866ad7105eb32016a83, __c836f4f5672d4bc4aabad4056ff47dfb);
                      __bd5579de41bb43a9aa1f3861f7ca4a0a = global::VL.Lib.Collections.SpreadNodes.Add<byte>(__4c4a0161f63e464a9c44dbb878c07555, __2a082bfbce5147bf97ee1d696a793e92);
                      __506eb278ec564ffc9cc2d3bfc01ecd29 = __bd5579de41bb43a9aa1f3861f7ca4a0a;
-                     __c84d41933a5941b2bba03e59cff5e049 = 255;
-                     __f99a15191469469ab7a28066376167bb = 255f;
+                     __c84d41933a5941b2bba03e59cff5e049 = Repeat_1.__slot_RLc49O6UmdvMOEOPm70sD3;
+                     __f99a15191469469ab7a28066376167bb = Repeat_1.__slot_TTPRNPdas8yPPGw8jilAlr;
                      var __17a5db2459c046dcb8d253559e8d6970 = __75418f30b9724b19a135916cb4cdfe4c.__slot_AX8uqOZJc00MHeJPmwlzhf;
                      var __b328a1d1ac834785a7699a4b13314183 = __17a5db2459c046dcb8d253559e8d6970;
                      var __a3e4076439e2404b8c731897ab99c90c = __b328a1d1ac834785a7699a4b13314183.GetIterator();
