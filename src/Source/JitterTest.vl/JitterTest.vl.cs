@@ -102,12 +102,11 @@ namespace _JitterTest_.VVVV.Value
              float __bda1fe586eac4dd2a3b50f3dbbfe1840 = __slot_He2fMJYWovTPYW07eVtXFG;
              byte __2a082bfbce5147bf97ee1d696a793e92 = global::VL.Lib.Primitive.IntegerConversions.ToByte(__bda1fe586eac4dd2a3b50f3dbbfe1840);
              int __c345b7e4a69f4b0a9d4738f2c6e83f71 = Dimension_X_In * Dimension_Y_In;
-             global::VL.Lib.Runtime.ImmutableLifetimeManager<Repeat_1> __a9ce4665b50c43ba815dfcb394cb34a7 = __slot_RaRbWK2VKClMlMIJCCOgbd;
              
              int __6f4831a838484667a8de7600651d9a19 = Input_In.Count;
              
              
-             var __ccdc06c8d0a8480fa414900342a5cc86 = __a9ce4665b50c43ba815dfcb394cb34a7;
+             var __ccdc06c8d0a8480fa414900342a5cc86 = __slot_RaRbWK2VKClMlMIJCCOgbd;
              var __7e4bdb2419e04bebaddff7abf35fa9fe = __ccdc06c8d0a8480fa414900342a5cc86.GetIterator();
              
              var __bd92bfa91f5c4d4aba91c03f226fc20c = global::VL.Core.CompilerServices.CollectionBuilders.GetBuilder<string>(__splicer__21058, 16);
@@ -122,7 +121,6 @@ namespace _JitterTest_.VVVV.Value
              {
                  for (int __31be49b5c435476db8b30f7700b24a1f = 0; __31be49b5c435476db8b30f7700b24a1f < __6f4831a838484667a8de7600651d9a19; __31be49b5c435476db8b30f7700b24a1f++)
                  {
-                     int __e7e9ff37d5ca4195b8c5c5a7b3de121d = __31be49b5c435476db8b30f7700b24a1f;
                      
                      if (!__7e4bdb2419e04bebaddff7abf35fa9fe.MoveNext(out Repeat_1 __75418f30b9724b19a135916cb4cdfe4c))
                      {
@@ -206,8 +204,7 @@ namespace _JitterTest_.VVVV.Value
                      __506eb278ec564ffc9cc2d3bfc01ecd29 = __bd5579de41bb43a9aa1f3861f7ca4a0a;
                      __c84d41933a5941b2bba03e59cff5e049 = Repeat_1.__slot_RLc49O6UmdvMOEOPm70sD3;
                      __f99a15191469469ab7a28066376167bb = Repeat_1.__slot_TTPRNPdas8yPPGw8jilAlr;
-                     var __17a5db2459c046dcb8d253559e8d6970 = __75418f30b9724b19a135916cb4cdfe4c.__slot_AX8uqOZJc00MHeJPmwlzhf;
-                     var __b328a1d1ac834785a7699a4b13314183 = __17a5db2459c046dcb8d253559e8d6970;
+                     var __b328a1d1ac834785a7699a4b13314183 = __75418f30b9724b19a135916cb4cdfe4c.__slot_AX8uqOZJc00MHeJPmwlzhf;
                      var __a3e4076439e2404b8c731897ab99c90c = __b328a1d1ac834785a7699a4b13314183.GetIterator();
                      
                      var __2f688fdcce534cfabef943a4e73ceaa9 = global::VL.Core.CompilerServices.CollectionBuilders.GetBuilder<global::VL.Lib.Collections.Spread<byte>>(__75418f30b9724b19a135916cb4cdfe4c.__splicer__20973, 16);
@@ -224,7 +221,6 @@ namespace _JitterTest_.VVVV.Value
                          for (int __ce336c104eab400f86519d78bce448a9 = 0; __ce336c104eab400f86519d78bce448a9 < __c345b7e4a69f4b0a9d4738f2c6e83f71; __ce336c104eab400f86519d78bce448a9++)
                          {
                              global::Stride.Core.Mathematics.Vector3 __3e87854c61c846eeb455c2a100280ae9 = __bb0e1045f43a47aebe07640b3cf86251 ? Input_In[__ce336c104eab400f86519d78bce448a9] : __c242d43b459f498385d032e8fe228edd > 0 ? Input_In[__ce336c104eab400f86519d78bce448a9 % __c242d43b459f498385d032e8fe228edd] : _CoreLibBasics_._3D.Vector3._Operations_.CreateDefault();
-                             int __44f6f6b9c8dd4776b15d2c9ce4dac5dc = __ce336c104eab400f86519d78bce448a9;
                              
                              if (!__a3e4076439e2404b8c731897ab99c90c.MoveNext(out Repeat_2 __f47dc5d70e724e1c87c9ecdbe60e10b6))
                              {
